@@ -969,6 +969,8 @@ public class MainMenu : MonoBehaviour
                 // hidden.
                 for(int j = 0; j < gemSlots.Length; j++)
                 {
+                    // Clears the previous weapon's gem colours; this weapon's gems set them again below.
+                    gemSlots[j].GetComponent<SlotHandler>().slotColor = string.Empty;
                     if (j < inventory.weaponsMasterList[i].gemSlots.Length)
                     {
                         gemSlots[j].SetActive(true);
@@ -1189,28 +1191,23 @@ public class MainMenu : MonoBehaviour
             int burningModifier = 0;
             int burnSkullModifier = 0;
 
-            // Each slot overwrites the accumulator for its ability rather than adding to it, so
-            // two slots with the same ability leave only the later slot's value.
+            // Each slot adds to the total for its ability, so two slots with the same ability
+            // both count.
             for (int j = 0; j < inventory.weaponsMasterList[i].gemSlots.Length; j++)
             {
-                // Add gem to gem slot
-                inventory.weaponsMasterList[i].gemSlots[j].name = inventory.gemMasterList[theGem].name.ToUpper();
-
-                // The ability and modifier come from the weapon's own slot, while DAMAGE,
-                // FIRE_RATE, RELOAD_SPEED and CLIP_SIZE take their amount from the gem master list
-                // at theGem.
+                // The ability, modifier and amount come from the weapon's own slot.
                 if(inventory.weaponsMasterList[i].gemSlots[j].ability == GemStats.gemAbility.DAMAGE)
                 {
                     if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.ADD)
                     {
                         // Add gem attachment to gun damage stat.
-                        damageMod = (int)inventory.gemMasterList[theGem].amount;
+                        damageMod += (int)inventory.weaponsMasterList[i].gemSlots[j].amount;
                     }
                     else if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.MULTIPLY)
                     {
                         // Multiply gem attachment to damage stat.
-                        damageMod = inventory.weaponsMasterList[i].damage *
-                            (int)(inventory.gemMasterList[theGem].amount - 1);
+                        damageMod += inventory.weaponsMasterList[i].damage *
+                            (int)(inventory.weaponsMasterList[i].gemSlots[j].amount - 1);
                     }
                 }
                 else if(inventory.weaponsMasterList[i].gemSlots[j].ability == GemStats.gemAbility.FIRE_RATE)
@@ -1218,8 +1215,8 @@ public class MainMenu : MonoBehaviour
                     if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.MULTIPLY)
                     {
                         // Multiply gem attachment to fire rate stat.
-                        fireRateModifier = inventory.weaponsMasterList[i].fireRate *
-                            -(inventory.gemMasterList[theGem].amount / 100);
+                        fireRateModifier += inventory.weaponsMasterList[i].fireRate *
+                            -(inventory.weaponsMasterList[i].gemSlots[j].amount / 100);
                     }
                 }
                 else if(inventory.weaponsMasterList[i].gemSlots[j].ability == GemStats.gemAbility.RELOAD_SPEED)
@@ -1227,8 +1224,8 @@ public class MainMenu : MonoBehaviour
                     if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.MULTIPLY)
                     {
                         // Multiply gem attachment to reload speed stat.
-                        reloadSpeedModifier = inventory.weaponsMasterList[i].reloadSpeed *
-                            -(inventory.gemMasterList[theGem].amount / 100);
+                        reloadSpeedModifier += inventory.weaponsMasterList[i].reloadSpeed *
+                            -(inventory.weaponsMasterList[i].gemSlots[j].amount / 100);
                     }
                 }
                 else if(inventory.weaponsMasterList[i].gemSlots[j].ability == GemStats.gemAbility.CLIP_SIZE)
@@ -1236,13 +1233,13 @@ public class MainMenu : MonoBehaviour
                     if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.ADD)
                     {
                         // Add gem attachment to clip stat.
-                        clipSizeModifier = (int)inventory.gemMasterList[theGem].amount;
+                        clipSizeModifier += (int)inventory.weaponsMasterList[i].gemSlots[j].amount;
                     }
                     else if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.MULTIPLY)
                     {
                         // Multiply gem attachment fo clip size.
-                        clipSizeModifier = inventory.weaponsMasterList[i].clipSize *
-                            (int)(inventory.gemMasterList[theGem].amount - 1);
+                        clipSizeModifier += inventory.weaponsMasterList[i].clipSize *
+                            (int)(inventory.weaponsMasterList[i].gemSlots[j].amount - 1);
                     }
                 }
                 else if(inventory.weaponsMasterList[i].gemSlots[j].ability == GemStats.gemAbility.HEALTH)
@@ -1250,12 +1247,12 @@ public class MainMenu : MonoBehaviour
                     if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.ADD)
                     {
                         // Add gem attachment to health stat.
-                        maxHealthModifier = (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
+                        maxHealthModifier += (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
                     }
                     else if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.MULTIPLY)
                     {
                         // Multiply gem attachment to health.
-                        maxHealthModifier = 100
+                        maxHealthModifier += 100
                             * ((int)inventory.weaponsMasterList[i].gemSlots[j].amount - 1);
                     }
                 }
@@ -1264,7 +1261,7 @@ public class MainMenu : MonoBehaviour
                     if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.ADD)
                     {
                         // Add gem attachment to health regen stat.
-                        healthRegenModifier = (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
+                        healthRegenModifier += (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
                     }
                 }
                 else if(inventory.weaponsMasterList[i].gemSlots[j].ability == GemStats.gemAbility.DAMAGE_REDUCTION)
@@ -1272,7 +1269,7 @@ public class MainMenu : MonoBehaviour
                     if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.MULTIPLY)
                     {
                         // Multiply gem attachment to damage reduction stat.
-                        damageReductionModifier = (inventory.weaponsMasterList[i].gemSlots[j].amount);
+                        damageReductionModifier += (inventory.weaponsMasterList[i].gemSlots[j].amount);
                     }
                 }
                 else if(inventory.weaponsMasterList[i].gemSlots[j].ability == GemStats.gemAbility.STAMINA_REGENERATION)
@@ -1280,7 +1277,7 @@ public class MainMenu : MonoBehaviour
                     if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.ADD)
                     {
                         // Add gem attachment to stamina regen stat.
-                        staminaRegenModifier = (inventory.weaponsMasterList[i].gemSlots[j].amount);
+                        staminaRegenModifier += (inventory.weaponsMasterList[i].gemSlots[j].amount);
                     }
                 }
                 else if(inventory.weaponsMasterList[i].gemSlots[j].ability == GemStats.gemAbility.INSTANT_RELOAD_CHANCE)
@@ -1288,7 +1285,7 @@ public class MainMenu : MonoBehaviour
                     if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.MULTIPLY)
                     {
                         // Multiply gem attachment to instant reload chance.
-                        instantReloadModifier = (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
+                        instantReloadModifier += (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
                     }
                 }
                 else if(inventory.weaponsMasterList[i].gemSlots[j].ability == GemStats.gemAbility.LIFE_DRAIN)
@@ -1296,7 +1293,7 @@ public class MainMenu : MonoBehaviour
                     if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.ADD)
                     {
                         // Add gem attachment to life drain chance.
-                        drainLifeModifier = (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
+                        drainLifeModifier += (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
                     }
                 }
                 else if(inventory.weaponsMasterList[i].gemSlots[j].ability == GemStats.gemAbility.AMMO_PER_KILL)
@@ -1304,7 +1301,7 @@ public class MainMenu : MonoBehaviour
                     if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.ADD)
                     {
                         // Add the gem attachment to the ammo gain stat.
-                        ammoGainModifier = (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
+                        ammoGainModifier += (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
                     }
                 }
                 else if (inventory.weaponsMasterList[i].gemSlots[j].ability == GemStats.gemAbility.DOLLARS_PER_KILL)
@@ -1312,7 +1309,7 @@ public class MainMenu : MonoBehaviour
                     if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.ADD)
                     {
                         // Add the gem attachment to the money gain stat.
-                        moneyModifier = (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
+                        moneyModifier += (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
                     }
                 }
                 else if(inventory.weaponsMasterList[i].gemSlots[j].ability == GemStats.gemAbility.FIRE_ROUNDS)
@@ -1320,7 +1317,7 @@ public class MainMenu : MonoBehaviour
                     if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.ADD)
                     {
                         // Add the burn chance amount.
-                        burningModifier = (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
+                        burningModifier += (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
                     }
                 }
                 else if(inventory.weaponsMasterList[i].gemSlots[j].ability == GemStats.gemAbility.BURNING_SKULL)
@@ -1328,7 +1325,7 @@ public class MainMenu : MonoBehaviour
                     if (inventory.weaponsMasterList[i].gemSlots[j].modifier == GemStats.abilityModifier.ADD)
                     {
                         // Add the burning skull amount.
-                        burnSkullModifier = (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
+                        burnSkullModifier += (int)(inventory.weaponsMasterList[i].gemSlots[j].amount);
                     }
                 }
             }
