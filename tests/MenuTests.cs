@@ -214,10 +214,11 @@ public class MenuTests : World
     {
         Open();
         inventory.money = 10000;
-        Do("ToggleShopItem Shotgun", "PurchaseWeapon", "ToggleCraftingScreen", "drag Shotgun craftingGun", "drag Ruby gemSlot0", "drag Pistol craftingGun", "drag Garnet gemSlot0");
+        Do("ToggleShopItem Shotgun", "PurchaseWeapon", "ToggleShopItem Magnum", "PurchaseWeapon", "ToggleShop", "ToggleShop");
+        Do("ToggleCraftingScreen", "drag Shotgun craftingGun", "drag Ruby gemSlot0", "drag Magnum craftingGun", "drag Garnet gemSlot1");
         Assert.False(menu.craftingSameColorWindow.activeSelf);
-        Assert.Equal("GARNET", inventory.weaponsMasterList[0].gemSlots[0].name);
-        Assert.Equal(4, inventory.weaponsMasterList[0].clipSizeModifier);
+        Assert.Equal("GARNET", inventory.weaponsMasterList[1].gemSlots[1].name);
+        Assert.Equal(4, inventory.weaponsMasterList[1].clipSizeModifier);
     }
 
     [Fact]

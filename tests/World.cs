@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -32,11 +31,11 @@ public abstract class World : IDisposable
         for (float t = 0; t < seconds - 1e-4f; t += 0.1f) Host.Step(0.1f);
     }
 
-    // A scene object is built inactive; Activate wakes it once its fields are set.
+    // A scene's root object is built inactive; Activate wakes it once its fields are set.
     protected static GameObject Make(string name, Vector3 position = default, Transform parent = null)
     {
         GameObject gameObject = new GameObject(name);
-        gameObject.SetActive(false);
+        if (parent == null) gameObject.SetActive(false);
         gameObject.transform.SetParent(parent);
         gameObject.transform.position = position;
         return gameObject;
