@@ -4,16 +4,22 @@ using Xunit;
 public class CombatTests : Level
 {
     [Fact]
-    public void DamageIsReducedByAPercentageButIsAtLeastOne()
+    public void DamageIsReducedByAPercentageIsAtLeastOneAndSparedWhileReviving()
     {
-        Health body = Activate(Body(Make("Dummy")));
+        Health body = Body(Make("Dummy"));
+        body.usesController = true;
+        Activate(body);
+        Run(0.1f);
         body.damageReduction = 25;
         body.TakeDamage(30, Vector3.zero, body.transform, false, 0, false);
         Assert.Equal(78, body.health);
         body.damageReduction = 100;
         body.TakeDamage(30, Vector3.zero, body.transform, false, 0, false);
-        Assert.Equal(77, body.health);
+        Assert.Equal(77, body.GetComponent<Animator>().GetInteger("Health"));
         Assert.Equal(200, body.hitSplatter.particleCount);
+        body.GetComponent<Animator>().currentState = "Revive";
+        body.TakeDamage(30, Vector3.zero, body.transform, false, 0, false);
+        Assert.Equal(77, body.health);
     }
 
     [Fact]

@@ -168,6 +168,7 @@ public class LevelTests : Level
         Assert.InRange(enemy.transform.position.z, 3.5f, 4.5f);
         Run(1.5f);
         Assert.Equal(95, playerHealth.health);
+        Assert.True(enemy.GetComponent<Animator>().GetBool("Attacking"));
         Run(1);
         Assert.Equal(90, playerHealth.health);
     }
