@@ -174,6 +174,23 @@ public class LevelTests : Level
     }
 
     [Fact]
+    public void AnEnemyInReachFirstHitsAfterHalfAnAttackAndHoldsItsPlace()
+    {
+        Enter();
+        Player();
+        Health enemy = Enemy(new Vector3(0, 0, 2.4f), true);
+        Run(0.3f);
+        Assert.Equal(100, playerHealth.health);
+        Run(0.5f);
+        Assert.Equal(95, playerHealth.health);
+        Run(0.7f);
+        Assert.Equal(95, playerHealth.health);
+        Run(0.4f);
+        Assert.Equal(90, playerHealth.health);
+        Assert.Equal(2.4f, enemy.transform.position.z, 3);
+    }
+
+    [Fact]
     public void ASpiritFliesAtThePlayerHurtsItOnceAndDies()
     {
         Enter();
@@ -208,6 +225,24 @@ public class LevelTests : Level
         Assert.Equal("Topaz", inventory.gemsOwned[4].name);
         Assert.Equal("", inventory.gemsOwned[5].name);
         Assert.Equal(2525, inventory.money);
+        Run(5.1f);
+        Assert.True(gem == null);
+    }
+
+    [Fact]
+    public void AGemPickedUpWithEveryPlaceFullIsConsumedAndLost()
+    {
+        Enter();
+        Player();
+        for (int i = 0; i < inventory.gemsOwned.Length; i++) inventory.gemsOwned[i] = inventory.gemMasterList[0];
+        Item gem = Make("Gem").AddComponent<Item>();
+        gem.gameObject.AddComponent<ParticleSystem>();
+        gem.collectedItem = Make("Sparkle", parent: gem.transform).AddComponent<ParticleSystem>();
+        gem.itemName = "topaz";
+        Activate(gem);
+        gem.gameObject.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
+        Assert.DoesNotContain(inventory.gemsOwned, g => g.name == "Topaz");
+        Assert.Equal(10, gem.collectedItem.particleCount);
         Run(5.1f);
         Assert.True(gem == null);
     }

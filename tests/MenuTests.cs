@@ -114,7 +114,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void StartingALevelFadesOutAndLoadsItsSceneOnce()
+    public void StartingALevelFadesOutAndLoadsItsSceneOnceAndNoSceneBeyondTheLast()
     {
         Open();
         int loads = 0;
@@ -122,7 +122,10 @@ public class MenuTests : World
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += counted;
         try
         {
-            Do("ToggleLevelScreen", "SelectedLevel 1");
+            Do("ToggleLevelScreen", "SelectedLevel 4", "StartGame", "SelectedLevelBack");
+            Assert.Equal(0, loads);
+            Assert.False(menu.levelSelectedScreen.activeSelf);
+            Do("SelectedLevel 1");
             Assert.Equal("THE ROAD", menu.levelText.text);
             Assert.Equal("DESTINATION", menu.levelTypeText.text);
             Assert.True(menu.levelSelectedScreen.activeSelf);
@@ -219,6 +222,53 @@ public class MenuTests : World
         Assert.False(menu.craftingSameColorWindow.activeSelf);
         Assert.Equal("GARNET", inventory.weaponsMasterList[1].gemSlots[1].name);
         Assert.Equal(4, inventory.weaponsMasterList[1].clipSizeModifier);
+    }
+
+    static GemStats Gem(GemStats.gemAbility ability, GemStats.abilityModifier modifier, float amount) =>
+        new GemStats { name = ability.ToString(), ability = ability, modifier = modifier, amount = amount };
+
+    [Fact]
+    public void EachAbilityAndModifierOfTheGemsWorksOutItsStat()
+    {
+        Open();
+        WeaponsStats pistol = inventory.weaponsMasterList[0];
+        pistol.gemSlots = new[]
+        {
+            Gem(GemStats.gemAbility.DAMAGE, GemStats.abilityModifier.ADD, 5),
+            Gem(GemStats.gemAbility.DAMAGE, GemStats.abilityModifier.MULTIPLY, 2),
+            Gem(GemStats.gemAbility.DAMAGE, GemStats.abilityModifier.PERCENTAGE, 50),
+            Gem(GemStats.gemAbility.FIRE_RATE, GemStats.abilityModifier.MULTIPLY, 25),
+            Gem(GemStats.gemAbility.RELOAD_SPEED, GemStats.abilityModifier.MULTIPLY, 50),
+            Gem(GemStats.gemAbility.CLIP_SIZE, GemStats.abilityModifier.ADD, 4),
+            Gem(GemStats.gemAbility.CLIP_SIZE, GemStats.abilityModifier.MULTIPLY, 2),
+            Gem(GemStats.gemAbility.HEALTH, GemStats.abilityModifier.ADD, 25),
+            Gem(GemStats.gemAbility.HEALTH, GemStats.abilityModifier.MULTIPLY, 2),
+            Gem(GemStats.gemAbility.HEALTH_REGENERATION, GemStats.abilityModifier.ADD, 2),
+            Gem(GemStats.gemAbility.DAMAGE_REDUCTION, GemStats.abilityModifier.MULTIPLY, 10),
+            Gem(GemStats.gemAbility.STAMINA_REGENERATION, GemStats.abilityModifier.ADD, 3),
+            Gem(GemStats.gemAbility.INSTANT_RELOAD_CHANCE, GemStats.abilityModifier.MULTIPLY, 15),
+            Gem(GemStats.gemAbility.LIFE_DRAIN, GemStats.abilityModifier.ADD, 6),
+            Gem(GemStats.gemAbility.AMMO_PER_KILL, GemStats.abilityModifier.ADD, 7),
+            Gem(GemStats.gemAbility.DOLLARS_PER_KILL, GemStats.abilityModifier.ADD, 8),
+            Gem(GemStats.gemAbility.FIRE_ROUNDS, GemStats.abilityModifier.ADD, 9),
+            Gem(GemStats.gemAbility.BURNING_SKULL, GemStats.abilityModifier.ADD, 1),
+        };
+        menu.UpdateWeaponStats(0, 0);
+        Assert.Equal(5 + 10, pistol.damageModifier);
+        Assert.Equal(-0.1f, pistol.fireRateModifier, 4);
+        Assert.Equal(-0.6f, pistol.reloadSpeedModifier, 4);
+        Assert.Equal(4 + 12, pistol.clipSizeModifier);
+        Assert.Equal(25 + 100, pistol.maxHealthModifier);
+        Assert.Equal(2, pistol.healthRegenModifier);
+        Assert.Equal(10, pistol.damageReductionModifier);
+        Assert.Equal(3, pistol.staminaRegenModifier);
+        Assert.Equal(15, pistol.instantReloadChance);
+        Assert.Equal(6, pistol.drainLifeModifier);
+        Assert.Equal(7, pistol.ammoGain);
+        Assert.Equal(8, pistol.moneyModifier);
+        Assert.Equal(9, pistol.burnModifier);
+        Assert.Equal(1, pistol.burningSkulls);
+        Assert.Equal(0, inventory.weaponsMasterList[1].damageModifier);
     }
 
     [Fact]
