@@ -206,16 +206,22 @@ public class LevelTests : Level
         Assert.Single(GameObject.FindGameObjectsWithTag("Finish"));
     }
 
+    // A topaz gem item lying in the level.
+    static Item Topaz()
+    {
+        Item gem = Make("Gem").AddComponent<Item>();
+        gem.gameObject.AddComponent<ParticleSystem>();
+        gem.collectedItem = Make("Sparkle", parent: gem.transform).AddComponent<ParticleSystem>();
+        gem.itemName = "topaz";
+        return Activate(gem);
+    }
+
     [Fact]
     public void ItemsAndSurvivorsArePickedUpOnce()
     {
         Enter();
         Player();
-        Item gem = Make("Gem").AddComponent<Item>();
-        gem.gameObject.AddComponent<ParticleSystem>();
-        gem.collectedItem = Make("Sparkle", parent: gem.transform).AddComponent<ParticleSystem>();
-        gem.itemName = "topaz";
-        Activate(gem);
+        Item gem = Topaz();
         Survivor survivor = Make("Survivor").AddComponent<Survivor>();
         survivor.savedParticles = Prefab("Saved");
         survivor.gameObject.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
@@ -235,11 +241,7 @@ public class LevelTests : Level
         Enter();
         Player();
         for (int i = 0; i < inventory.gemsOwned.Length; i++) inventory.gemsOwned[i] = inventory.gemMasterList[0];
-        Item gem = Make("Gem").AddComponent<Item>();
-        gem.gameObject.AddComponent<ParticleSystem>();
-        gem.collectedItem = Make("Sparkle", parent: gem.transform).AddComponent<ParticleSystem>();
-        gem.itemName = "topaz";
-        Activate(gem);
+        Item gem = Topaz();
         gem.gameObject.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
         Assert.DoesNotContain(inventory.gemsOwned, g => g.name == "Topaz");
         Assert.Equal(10, gem.collectedItem.particleCount);
