@@ -10,7 +10,7 @@ public class ShakeOnTrigger : MonoBehaviour
         // when one leaves.
         _shakeInstance.StartFadeOut(0);
 
-        _shakeInstance.DeleteOnInactive = true;
+        _shakeInstance.DeleteOnInactive = false;
     }
     void OnTriggerEnter(Collider c)
     {

@@ -66,5 +66,7 @@ public class ShakeTests : Level
         trigger.gameObject.SendMessage("OnTriggerExit", player.GetComponent<Collider>());
         Shake(3.1f);
         Assert.Equal(0, Shake(1));
+        trigger.gameObject.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
+        Assert.True(Shake(1.5f) > 0.05f);
     }
 }

@@ -37,11 +37,10 @@ namespace EZCameraShake
             for (int i = shakeInstances.Count - 1; i >= 0; i--)
             {
                 CameraShakeInstance shake = shakeInstances[i];
-                bool fadingOut = shake.CurrentState == CameraShakeState.FadingOut;
                 Vector3 offset = shake.UpdateShake();
 
-                // A shake that has just faded out is dropped when it asks to be.
-                if (fadingOut && shake.CurrentState == CameraShakeState.Inactive && shake.DeleteOnInactive)
+                // A shake that has gone quiet is dropped when it asks to be.
+                if (shake.CurrentState == CameraShakeState.Inactive && shake.DeleteOnInactive)
                 {
                     shakeInstances.RemoveAt(i);
                 }
