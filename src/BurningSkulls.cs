@@ -64,7 +64,7 @@ public class BurningSkulls : MonoBehaviour {
 							// The line aims at height 1 at the target's position, and a target is
 							// given out only if it is the first thing the line hits.
 							Physics.Linecast (skulls [j].transform.position, new Vector3 (inRange [i].transform.position.x, 1f, inRange [i].transform.position.z), out hit);
-							if (hit.collider.gameObject == inRange [i].gameObject) {
+							if (hit.collider != null && hit.collider.gameObject == inRange [i].gameObject) {
 								skulls [j].GetComponent<MinionProjectile> ().myTarget = inRange [i].transform;
 								// Each target gets at most one idle skull per pass.
 								break;

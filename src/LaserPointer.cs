@@ -53,8 +53,8 @@ public class LaserPointer : MonoBehaviour
         }
         else
         {
-            pointer.transform.position = tr.forward * 1000;
-            lRenderer.SetPosition(1, tr.forward * 1000);
+            pointer.transform.position = tr.position + tr.forward * 1000;
+            lRenderer.SetPosition(1, tr.position + tr.forward * 1000);
             length = 1000;
         }
     }

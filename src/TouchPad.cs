@@ -66,10 +66,11 @@ public class TouchPad : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
 				origin = joystickBackground.transform.position;
 			}
 
-			// Keeps the background inside the parent rect minus half its own size, for example a
-			// parent width of 400 and a background width of 100 gives an x range of −350 to 350.
-			float tempMaxX = Mathf.Clamp (joystickBackground.transform.localPosition.x, -parentX+thisX/2, parentX-thisX/2);
-			float tempMaxY = Mathf.Clamp (joystickBackground.transform.localPosition.y, -parentY+thisY/2, parentY-thisY/2);
+			// Keeps the background inside the parent rect (half its size each side of the centre) minus
+			// half its own size, for example a parent width of 400 and a background width of 100 gives
+			// an x range of −150 to 150.
+			float tempMaxX = Mathf.Clamp (joystickBackground.transform.localPosition.x, -parentX/2+thisX/2, parentX/2-thisX/2);
+			float tempMaxY = Mathf.Clamp (joystickBackground.transform.localPosition.y, -parentY/2+thisY/2, parentY/2-thisY/2);
 
 			joystickBackground.transform.localPosition = new Vector3 (tempMaxX, tempMaxY, joystickBackground.transform.localPosition.z);
 		}

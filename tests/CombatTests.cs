@@ -158,6 +158,8 @@ public class CombatTests : Level
     public void BurningSkullsOrbitTakeAVisibleEnemyAndReturn()
     {
         Enter();
+        // On a ledge, so the line at height 1 passes under it and hits nothing.
+        Enemy(new Vector3(5, 5, 0));
         Health enemy = Enemy(new Vector3(12, 1, 0));
         BurningSkulls skulls = Make("Skulls").AddComponent<BurningSkulls>();
         skulls.skullCount = 1;

@@ -40,6 +40,9 @@ public abstract class Level : World
         player.touchPad.smoothing = 1;
         player.touchPad.joystickBackground = UI("Background", player.touchPad.transform);
         player.touchPad.joystickThumb = UI("Thumb", player.touchPad.transform);
+        // A 400 by 400 panel with a 100 by 100 joystick.
+        ((RectTransform)pad.transform).rect = new Rect(-200, -200, 400, 400);
+        ((RectTransform)player.touchPad.joystickBackground.transform).rect = new Rect(-50, -50, 100, 100);
         Activate(player.touchPad);
         return Activate(player);
     }

@@ -263,6 +263,9 @@ public class LevelTests : Level
         player.touchPad.OnPointerUp(new PointerEventData());
         Run(1);
         Assert.InRange(player.transform.position.z, 4.5f, 5.5f);
+        player.touchPad.OnPointerDown(new PointerEventData { position = new Vector2(300, -300) });
+        Run(0.1f);
+        Assert.Equal(new Vector3(150, -150, 0), player.touchPad.joystickBackground.transform.localPosition);
     }
 
     [Fact]
@@ -278,6 +281,10 @@ public class LevelTests : Level
         Run(0.1f);
         Assert.Equal(new Vector3(0, 1, 4.5f), laser.GetComponent<LineRenderer>().GetPosition(1));
         Assert.Equal(90, laser.pointer.transform.eulerAngles.x, 0);
+        wall.GetComponent<Collider>().enabled = false;
+        Run(0.1f);
+        Assert.Equal(new Vector3(0, 1, 1000), laser.GetComponent<LineRenderer>().GetPosition(1));
+        Assert.Equal(new Vector3(0, 1, 1000), laser.pointer.transform.position);
     }
 
     [Fact]
