@@ -115,6 +115,9 @@ public class Health : MonoBehaviour
             if (healthText)
                 healthText.text = health + " / " + maxHealth;
 
+            if (healthbar)
+                healthbar.value = health;
+
             if (health <= 0 && !dead)
             {
                 dead = true;

@@ -413,6 +413,7 @@ public class MainMenu : MonoBehaviour
             gunCraft.GetComponent<Image>().sprite = inventory.weaponsMasterList[selectedShopItem].icon;
 
             string name = inventory.weaponsMasterList[selectedShopItem].name;
+            gunCraft.GetComponent<Button>().onClick.AddListener(delegate { WeaponDetails(name); });
             gunCraft.itemName = name;
 
             if (inventory.weaponsMasterList[selectedShopItem].ammoUsed == WeaponsStats.ammoType.PISTOL)
@@ -420,10 +421,12 @@ public class MainMenu : MonoBehaviour
                 // Pistols come with no bonus ammo; every other ammo type gets twice one shop pack,
                 // so a rifle adds 75 * 2 = 150 rounds.
                 gun.GetComponent<Draggable>().itemType = Draggable.Slot.SECONDARY;
+                gunCraft.itemType = Draggable.Slot.SECONDARY;
             }
             else
             {
                 gun.GetComponent<Draggable>().itemType = Draggable.Slot.PRIMARY;
+                gunCraft.itemType = Draggable.Slot.PRIMARY;
 
                 // If the gun is not a pistol, Add the ammo the player will get.
                 if (inventory.weaponsMasterList[selectedShopItem].ammoUsed == WeaponsStats.ammoType.RIFLE)
