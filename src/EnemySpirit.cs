@@ -84,9 +84,9 @@ public class EnemySpirit : MonoBehaviour {
 
 	void DealDamage () {
 		// If the target has no Health, no damage is dealt, but the spirit still dies.
-		Health target = this.target.GetComponent<Health> ();
-		if (target != null) {
-			target.TakeDamage (damage, this.target.transform.position, transform, false, 0, false);
+		Health targetHealth = target.GetComponent<Health> ();
+		if (targetHealth != null) {
+			targetHealth.TakeDamage (damage, target.transform.position, transform, false, 0, false);
 		}
 		Death ();
 		//this will destroy itself when collides with the player

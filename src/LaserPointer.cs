@@ -44,11 +44,11 @@ public class LaserPointer : MonoBehaviour
             // surface.
             pointer.transform.position = hitInfo.point + (transform.position - hitInfo.point) * 0.01f;
             pointer.transform.rotation = Quaternion.LookRotation(hitInfo.normal, transform.up);
-            Vector3 hehe = pointer.transform.eulerAngles;
+            Vector3 angles = pointer.transform.eulerAngles;
             // Pitch is forced to 90 degrees, so the marker keeps only the yaw from the surface
             // orientation.
-            hehe.x = 90;
-            pointer.transform.eulerAngles = hehe;
+            angles.x = 90;
+            pointer.transform.eulerAngles = angles;
             length = Vector3.Distance(tr.position, hitInfo.point);
         }
         else

@@ -607,8 +607,8 @@ public class MainMenu : MonoBehaviour
     /// <summary>
     /// Turns on or off the tabs for Ammo and Weapons shop.
     /// </summary>
-    /// <param name="amount">The index of the shop tab to show.</param>
-    public void ToggleShopTab(int amount)
+    /// <param name="index">The index of the shop tab to show.</param>
+    public void ToggleShopTab(int index)
     {
         // Plays the button sound.
         soundEffects.PlayOneShot(buttonSound);
@@ -617,7 +617,7 @@ public class MainMenu : MonoBehaviour
         for (int i = 0; i < shopTabs.Length; i++)
         {
             // Checks to see if it's the one that matches.
-            if (i == amount)
+            if (i == index)
             {
                 shopTabs[i].SetActive(true);
             }

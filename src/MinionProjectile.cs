@@ -21,13 +21,13 @@ public class MinionProjectile : MonoBehaviour
                 explosion.transform.position = transform.position;
                 explosion.Emit(10);
                 // Only colliders on layer 11 are hit; each is assumed to carry a Health component.
-                int levelMask = 1 << 11;
-                Collider[] surroundingPlayer = Physics.OverlapSphere(explosion.transform.position, 5, levelMask);
-                if (surroundingPlayer.Length > 0)
+                int layerMask = 1 << 11;
+                Collider[] surroundingEnemies = Physics.OverlapSphere(explosion.transform.position, 5, layerMask);
+                if (surroundingEnemies.Length > 0)
                 {
-                    for (int i = 0; i < surroundingPlayer.Length; i++)
+                    for (int i = 0; i < surroundingEnemies.Length; i++)
                     {
-                        surroundingPlayer[i].GetComponent<Health>().TakeDamage(50, transform.position, transform, true, 5, false);
+                        surroundingEnemies[i].GetComponent<Health>().TakeDamage(50, transform.position, transform, true, 5, false);
                     }
 
                 }

@@ -43,9 +43,9 @@ public class Survivor : MonoBehaviour {
         {
 
             rescued = true;
-            PlayerInventory currentPlayer = FindObjectOfType<PlayerInventory>();
+            PlayerInventory inventory = FindObjectOfType<PlayerInventory>();
             // The rescue reward is paid through the same method used for kill money.
-            currentPlayer.KilledEnemy(moneyValue);
+            inventory.KilledEnemy(moneyValue);
             Instantiate(savedParticles, transform.position, Quaternion.identity);
             this.gameObject.SetActive(false);
         }

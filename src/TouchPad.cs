@@ -28,7 +28,7 @@ public class TouchPad : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
 	private int pointerID;
 
 	private float distance;
-	private float distance2;
+	private float dragDistance;
 
 	private float parentX;
 	private float parentY;
@@ -56,11 +56,11 @@ public class TouchPad : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
 	{
 		if (touched) {
 
-			distance2 = Vector2.Distance (currentPosition, origin);
+			dragDistance = Vector2.Distance (currentPosition, origin);
 
 			// The background trails toward the thumb at threshholdSpeed per frame, and origin
 			// moves with it, so direction stays relative to the moved base.
-			if (distance2 > threshhold) 
+			if (dragDistance > threshhold) 
 			{
 				joystickBackground.transform.position = Vector2.MoveTowards (joystickBackground.transform.position, joystickThumb.transform.position, threshholdSpeed);
 				origin = joystickBackground.transform.position;
@@ -69,10 +69,10 @@ public class TouchPad : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
 			// Keeps the background inside the parent rect (half its size each side of the centre) minus
 			// half its own size, for example a parent width of 400 and a background width of 100 gives
 			// an x range of −150 to 150.
-			float tempMaxX = Mathf.Clamp (joystickBackground.transform.localPosition.x, -parentX/2+thisX/2, parentX/2-thisX/2);
-			float tempMaxY = Mathf.Clamp (joystickBackground.transform.localPosition.y, -parentY/2+thisY/2, parentY/2-thisY/2);
+			float clampedX = Mathf.Clamp (joystickBackground.transform.localPosition.x, -parentX/2+thisX/2, parentX/2-thisX/2);
+			float clampedY = Mathf.Clamp (joystickBackground.transform.localPosition.y, -parentY/2+thisY/2, parentY/2-thisY/2);
 
-			joystickBackground.transform.localPosition = new Vector3 (tempMaxX, tempMaxY, joystickBackground.transform.localPosition.z);
+			joystickBackground.transform.localPosition = new Vector3 (clampedX, clampedY, joystickBackground.transform.localPosition.z);
 		}
 	}
 
