@@ -61,7 +61,7 @@ public class EnemySpirit : MonoBehaviour {
 			} else {
 				// At zero health the spirit leaves its death effect and vanishes without dealing
 				// damage.
-				GameObject newdeath = Instantiate (death, transform.position, Quaternion.identity);
+				Instantiate (death, transform.position, Quaternion.identity);
 				Destroy (gameObject);
 			}
 		}
@@ -93,7 +93,7 @@ public class EnemySpirit : MonoBehaviour {
 	}
 
 	void Death() {
-		GameObject newdeath = Instantiate (death, transform.position, Quaternion.identity);
+		Instantiate (death, transform.position, Quaternion.identity);
 		Destroy (gameObject);
 	}
 }

@@ -22,7 +22,7 @@ public class Explosion : MonoBehaviour {
 			for (int i = 0; i < hit.Length; i++) {
 				if (hit [i].GetComponent<Health> ()) {
 					// Burn is applied only when burnAmount is above zero.
-					hit [i].GetComponent<Health> ().TakeDamage (damage, hit [i].transform.position, transform, burnAmount > 0 ? true : false, burnAmount, true);
+					hit [i].GetComponent<Health> ().TakeDamage (damage, hit [i].transform.position, transform, burnAmount > 0, burnAmount, true);
 				}
 			}
 		}

@@ -274,7 +274,7 @@ public class Health : MonoBehaviour
 
     void SpawnSpirit()
     {
-        GameObject ghost = GameObject.Instantiate(spirit, transform.position, transform.rotation);
+        GameObject.Instantiate(spirit, transform.position, transform.rotation);
     }
 
     void Death()

@@ -48,7 +48,7 @@ public class ParticleCollision : MonoBehaviour {
 				if(other.tag != "Player"){
 					// Flamethrower and Blessed Soaker set burning; the flamethrower's burn amount
 					// is its base damage, other weapons use burnModifier.
-					other.GetComponent<Health>().TakeDamage(controls.selectedWeapon.damage + controls.selectedWeapon.damageModifier,collisionEvents[i].intersection,gameObject.transform, (controls.selectedWeapon.name.ToUpper() == "FLAMETHROWER" || controls.selectedWeapon.name.ToUpper() == "BLESSED SOAKER") ? true : false , (controls.selectedWeapon.name.ToUpper() == "FLAMETHROWER") ? controls.selectedWeapon.damage: controls.selectedWeapon.burnModifier , explosive );
+					other.GetComponent<Health>().TakeDamage(controls.selectedWeapon.damage + controls.selectedWeapon.damageModifier,collisionEvents[i].intersection,gameObject.transform, (controls.selectedWeapon.name.ToUpper() == "FLAMETHROWER" || controls.selectedWeapon.name.ToUpper() == "BLESSED SOAKER"), (controls.selectedWeapon.name.ToUpper() == "FLAMETHROWER") ? controls.selectedWeapon.damage: controls.selectedWeapon.burnModifier , explosive );
 				}
 			}
 		}
